@@ -1,5 +1,5 @@
-// The start: does the engine's part. It builds the scene, runs a frame, hands Tobor the scroll
-// written in the file named on the command line, and runs 0.02 s frames while play lasts.
+// The start: does the engine's part. It builds the scene, and plays it with the scroll written
+// in the file named on the command line.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -8,14 +8,7 @@ using UnityEngine.Events;
 using UnityEditor;
 
 Scene.Build();
-PlayerLoop.Frame(0.02f);
-Scene.tobor.FeedScroll(Scene.Scroll(File.ReadAllText(args[0])));
-string said = null;
-for (int frame = 0; EditorApplication.isPlaying && frame < 1000; frame++)
-{
-	PlayerLoop.Frame(0.02f);
-	if (Scene.tobor.tm.text != said) System.Console.WriteLine("Tobor says: " + (said = Scene.tobor.tm.text));
-}
+Scene.Play(File.ReadAllText(args[0]));
 System.Console.WriteLine($"coins saved: {GSTRPG_UI_Main._instance.coinsSaved}, garbage collected: {GSTRPG_UI_Main._instance.garbageCollected}, "
 	+ $"enemy health: {Scene.enemy.health}, Tobor at {Scene.tobor.transform.position}, awake: {Scene.tobor.awoken}, holds the scroll: {Scene.tobor.currentScroll != null}");
 
@@ -52,6 +45,22 @@ public static class Scene
 		exit = Bin("exit", 0, -3, "exit");
 		exit.onInteract.AddListener(tools.CloseApplication);
 		enemy = Thing<EnemyDood>("enemy", 0, 4, "enemy");
+	}
+
+	/// <summary>
+	/// Runs a frame, hands Tobor a scroll with the script, as the player does, and runs 0.02 s
+	/// frames while play lasts, 1,000 at most. Prints what Tobor says each time it changes.
+	/// </summary>
+	public static void Play(string script)
+	{
+		PlayerLoop.Frame(0.02f);
+		tobor.FeedScroll(Scroll(script));
+		string said = null;
+		for (int frame = 0; EditorApplication.isPlaying && frame < 1000; frame++)
+		{
+			PlayerLoop.Frame(0.02f);
+			if (tobor.tm.text != said) System.Console.WriteLine("Tobor says: " + (said = tobor.tm.text));
+		}
 	}
 
 	/// <summary>
