@@ -83,7 +83,10 @@ public static class Scene
 
 	static AudioClip Clip(string name) { return AudioClip.Create(name, 22050, 1, 44100, false); }
 
-	static T Thing<T>(string name, float x, float z, params string[] description) where T : ThingsGolemCaresAbout, new()
+	/// <summary>
+	/// A thing that Tobor cares about, with a Collider, standing at (x, 0, z).
+	/// </summary>
+	public static T Thing<T>(string name, float x, float z, params string[] description) where T : ThingsGolemCaresAbout, new()
 	{
 		GameObject go = new GameObject(name);
 		go.transform.position = new Vector3(x, 0, z);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using UnityEditor;
 using UnityEngine;
@@ -40,13 +39,6 @@ public class GameTests
 		tobor.FeedScroll(scroll);
 		Frames(76);
 		return scroll;
-	}
-
-	static Item NewItem(params string[] description)
-	{
-		Item item = new GameObject("item").AddComponent<Item>();
-		item.description = new List<string>(description);
-		return item;
 	}
 
 	[Fact]
@@ -182,11 +174,11 @@ public class GameTests
 		Scene.bank.DepositItem(Scene.apple);
 		Scene.can.DepositItem(Scene.coin);
 		Assert.Equal((0, 0), (ui.coinsSaved, ui.garbageCollected));
-		Scene.bank.DepositItem(NewItem("gold"));
-		Scene.can.DepositItem(NewItem("rotten"));
+		Scene.bank.DepositItem(Scene.Thing<Item>("item", 0, 0, "gold"));
+		Scene.can.DepositItem(Scene.Thing<Item>("item", 0, 0, "rotten"));
 		Assert.Equal((1, 1), (ui.coinsSaved, ui.garbageCollected));
 		Scene.bank.description.Add("can");
-		Scene.bank.DepositItem(NewItem("gold", "rotten"));
+		Scene.bank.DepositItem(Scene.Thing<Item>("item", 0, 0, "gold", "rotten"));
 		Assert.Equal((2, 1), (ui.coinsSaved, ui.garbageCollected));
 	}
 
@@ -201,7 +193,7 @@ public class GameTests
 		Frames(31);
 		Assert.True(Scene.apple == null);
 		Scene.can.DepositItem(Scene.coin);
-		Scene.can.DepositItem(NewItem());
+		Scene.can.DepositItem(Scene.Thing<Item>("item", 0, 0));
 		Assert.True(Scene.coin == null);
 	}
 
