@@ -37,6 +37,8 @@ class golem:
 			self.g.Speak("Fight! Enemy health: %d" % enemy.health)
 			if self.at(enemy.transform.position - Vector3.forward):
 				self.g.Attack()
-		elif self.at(self.find("exit").transform.position):
+			return
+		exit = self.find("exit")
+		if self.at(exit.transform.position):
 			self.g.Speak("Bye!")
-			self.find("exit").Interact()
+			exit.Interact()
