@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 
 /// <summary>
 /// This class is used for basic UI tasks that can be used by any UI in the game.
@@ -21,7 +23,9 @@ public class Simple_UI_tools : MonoBehaviour
     public void CloseApplication() {
 		Application.Quit();
 		// Application.Quit does nothing inside the editor, so play mode is ended here as well;
-		// this file needs the UnityEditor namespace to compile.
+		// the UnityEditor namespace is only there in the editor, not in a player build.
+#if UNITY_EDITOR
 		UnityEditor.EditorApplication.isPlaying = false;
+#endif
 	}
 }

@@ -136,6 +136,7 @@ public class ToborControler : MonoBehaviour
     /// </summary>
     /// <param name="pos">Position.</param>
     public void GoToPosition(Vector3 pos) {
+		navAgent.isStopped = false;
 		navAgent.SetDestination(pos);
 	}
 
@@ -144,6 +145,7 @@ public class ToborControler : MonoBehaviour
     /// </summary>
     /// <param name="it">It.</param>
     public void GoToItem(ThingsGolemCaresAbout it) {
+		navAgent.isStopped = false;
 		navAgent.SetDestination(it.transform.position);
 	}
 
@@ -182,6 +184,7 @@ public class ToborControler : MonoBehaviour
 			testScript.localEngine.Execute(cmd,testScript.scope);
 		}catch(System.Exception ex)
 		{
+			ShutDown();
 			Debug.LogAssertion(ex.StackTrace);
 		}
 	}
@@ -261,6 +264,9 @@ public class ToborControler : MonoBehaviour
 		navAgent.enabled = true;
 		navAgent.isStopped = false;
 		navAgent.destination = transform.position;
+		// Awoken is set before the script runs, so a script that fails and shuts the golem down
+		// leaves him asleep.
+		awoken = true;
 		if (currentScroll != null) {
 			script = currentScroll.GetComponent<ReadableThing>().script;
 			// The engine is restarted before the script runs, so definitions from the previous
@@ -274,7 +280,6 @@ public class ToborControler : MonoBehaviour
 			// every frame.
 			script = "";
 		}
-		awoken = true;
 	}
 
 	/// <summary>

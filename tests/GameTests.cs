@@ -54,10 +54,14 @@ public class GameTests
 		Assert.Equal(n + 3, testScript.localEngine.Execute<int>("g.n", testScript.scope));
 	}
 
-	[Fact]
-	public void FailingScrollHaltsToborAndDropsTheScroll()
+	// A scroll that does not compile, and one whose golem throws as it is made.
+	[Theory]
+	[InlineData("(")]
+	[InlineData("1/0")]
+	public void FailingScrollHaltsToborAndDropsTheScroll(string init)
 	{
-		ReadableThing scroll = Feed(Script("("));
+		ReadableThing scroll = Feed(Script(init));
+		Assert.False(tobor.awoken);
 		Assert.True(tobor.GetComponent<NavMeshAgent>().isStopped);
 		Assert.True(tobor.currentScroll == null);
 		Assert.Equal(tobor.transform.position + Vector3.forward, scroll.transform.position);
@@ -93,17 +97,18 @@ public class GameTests
 	}
 
 	[Fact]
-	public void GoesToPositionsAndItemsUntilHalted()
+	public void GoesToPositionsAndItemsAgainAfterHalt()
 	{
+		golem.GoToPosition(new Vector3(0, 0, 1));
+		golem.Halt();
+		Frames(5);
+		Assert.Equal(Vector3.zero, tobor.transform.position);
 		golem.GoToPosition(new Vector3(0, 0, 1));
 		Frames(15);
 		Assert.Equal(new Vector3(0, 0, 1), tobor.transform.position);
+		golem.Halt();
 		golem.GoToItem(Scene.coin);
 		Frames(30);
-		Assert.Equal(Scene.coin.transform.position, tobor.transform.position);
-		golem.Halt();
-		golem.GoToPosition(Vector3.zero);
-		Frames(5);
 		Assert.Equal(Scene.coin.transform.position, tobor.transform.position);
 	}
 
