@@ -4,10 +4,10 @@ using UnityEngine.AI;
 
 /// <summary>
 /// Controls Tobor, the programmable golem.
-/// * Takes the scroll from the player's hands (DONE!)
-/// * Has a hitbox for attacking (DONE!)
+/// * Takes the scroll from the player's hands
+/// * Has a hitbox for attacking
 /// * Has a programmable golem that exists and does things with commands in
-///   the scripting language! (DONE!)
+///   the scripting language!
 /// </summary>
 public class ToborControler : MonoBehaviour
 {
@@ -44,7 +44,7 @@ public class ToborControler : MonoBehaviour
 	public Golem golem;
 
 	public TextMesh tm;
-	//This is the ERROR MESSAGE CROAKER MEGA BLASTER (DONE!)
+	//This is the ERROR MESSAGE CROAKER MEGA BLASTER
 	public void GolemSpeak(string message){
 		tm.text = message;
 	}
@@ -75,7 +75,7 @@ public class ToborControler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Picks up. (DONE!)
+	/// Picks up.
 	/// </summary>
 	/// <param name="item">Item.</param>
 	public void PickUp(Item item) {
@@ -108,7 +108,7 @@ public class ToborControler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts down. (DONE!)
+	/// Puts down.
 	/// </summary>
 	public void PutDown() {
 		Debug.Log("Put down!");
@@ -201,7 +201,6 @@ public class ToborControler : MonoBehaviour
     /// <summary>
     /// Looks around.
     /// Returns a list of "Things that Tobor cares about", or more specific, a list of wrappers of objects in the scene.
-    /// (DONE!)
     /// </summary>
     /// <returns>The around.</returns>
     public List<ThingsGolemCaresAbout> LookAround(){
@@ -238,7 +237,7 @@ public class ToborControler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Halts the Golem and drops the Scroll of Power (DONE!)
+	/// Halts the Golem and drops the Scroll of Power
 	/// </summary>
 	public void ShutDown(){
 		navAgent.isStopped = true;
@@ -257,7 +256,7 @@ public class ToborControler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reloads the script and initiates the Golem! (DONE!)
+	/// Reloads the script and initiates the Golem!
 	/// </summary>
 	public void StartUp()
 	{
@@ -283,7 +282,7 @@ public class ToborControler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// eats a scroll (DONE!)
+	/// eats a scroll
 	/// </summary>
 	/// <param name="rt">the scroll/rt to be eaten</param>
 	public void FeedScroll(ReadableThing rt){
