@@ -175,13 +175,10 @@ public class ToborControler : MonoBehaviour
 	// This just kind of sets up the thingamajig for Tobor the Golem.
 	private void startPersonalScript(){
 		golem = new Golem(this);
-		string cmd ;
 		// This binds the Python name g, which frameScript calls every frame, to the golem wrapper
 		// of this controller.
-		cmd = "g = golem(CLMfYTvArW._instance.golem)";
-
 		try{
-			testScript.localEngine.Execute(cmd,testScript.scope);
+			testScript.localEngine.Execute("g = golem(CLMfYTvArW._instance.golem)",testScript.scope);
 		}catch(System.Exception ex)
 		{
 			ShutDown();
@@ -191,9 +188,7 @@ public class ToborControler : MonoBehaviour
 
 	private void frameScript(){
 		try{
-			string cmd;
-			cmd = "g.Frame()";
-			testScript.localEngine.Execute(cmd,testScript.scope);
+			testScript.localEngine.Execute("g.Frame()",testScript.scope);
 		}catch(System.Exception ex){
 			Debug.LogAssertion(ex.StackTrace);
 		}
