@@ -222,10 +222,10 @@ public class ToborControler : MonoBehaviour
 		Collider[] cols = Physics.OverlapSphere(transform.position + transform.forward,.25f);
 		foreach(Collider c in cols)
 		{
-			EnemyDood doc = c.GetComponentInParent<EnemyDood>();
-			if(doc)
+			EnemyDood enemy = c.GetComponentInParent<EnemyDood>();
+			if(enemy)
 			{
-				doc.TakeDamage(attackDamage);
+				enemy.TakeDamage(attackDamage);
 			}
 		}
 		attackCooldown = attackTime;
